@@ -27,16 +27,16 @@ public class controlsCheck : MonoBehaviour {
 		{
 			XX = Input.mousePosition.x - currentPos.x;
 			YY = Input.mousePosition.y - currentPos.y;
-			if (XX > YY){
+			if (XX > Mathf.Abs(YY)){
 				gText.text = "Right";
 			}
-			else if (YY > XX ){
+			else if (YY > Mathf.Abs(XX)){
 				gText.text = "Up";
 			}
-			else if (-YY < -XX){
+			else if (-YY > Mathf.Abs(XX)){
 				gText.text = "Down";
 			}
-			else if (-YY > -XX){
+			else if (-XX > Mathf.Abs(YY)){
 				gText.text = "Left";
 			}
 		}

@@ -94,6 +94,7 @@ public class gameConfigs : MonoBehaviour
 	public static void resetAll()
 	{
 		rateClcikedOnce = false;
+		promoteClickOnce = false;
 		mgClcikedOnce = false;
 		FbClcikedOnce = false;
 		buyProClcikedOnce = false;

@@ -1,0 +1,3 @@
+public static class GSConfig {
+	public static string LB_1 = "LEADERBOARD_ID";
+}
