@@ -272,6 +272,7 @@ public class gameConfigs : MonoBehaviour
 			// showLayout on the native activity.
 			AndroidJavaClass jc = new AndroidJavaClass("com.example.passmsg.MainActivity");
 			jc.CallStatic("hideLayout");
+			jc.Dispose();
 		}
 		else if (actionn == LoadXML.INGAME_page)
 		{
@@ -293,6 +294,7 @@ public class gameConfigs : MonoBehaviour
 			loadActions(LoadXML.INGAMEfs);
 			AndroidJavaClass jc1 = new AndroidJavaClass("com.example.passmsg.MainActivity");
 			jc1.CallStatic("hideLayout");
+			jc1.Dispose();
 		}
 		else if (actionn == LoadXML.LEVELCOMPLETE_page)
 		{
@@ -306,6 +308,7 @@ public class gameConfigs : MonoBehaviour
 			
 			AndroidJavaClass jc2 = new AndroidJavaClass("com.example.passmsg.MainActivity");
 			jc2.CallStatic("showLayout");
+			jc2.Dispose();
 
 		}
 		else if (actionn == LoadXML.LEVELFAIL_page)
@@ -318,6 +321,7 @@ public class gameConfigs : MonoBehaviour
 			}
 			AndroidJavaClass jc3 = new AndroidJavaClass("com.example.passmsg.MainActivity");
 			jc3.CallStatic("showLayout");
+			jc3.Dispose();
 		}
 		else
 		{

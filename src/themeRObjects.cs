@@ -7,14 +7,14 @@ public class themeRObjects : MonoBehaviour {
 	float[] Xposes;
 	void Start () {
 		Xposes = new float[]{-11.0f, 0.0f, 11.0f};
-		for(int i=0;i<objects.Length-1;i++){
+		for(int i=0;i<objects.Length;i++){
 			some.Add(objects[i].transform);
 		}
 	}
 
 	public void randomObjs () {
 		if(objects.Length > 0 && some.Count > 0){
-			for(int l=0;l<objects.Length-1;l++){
+			for(int l=0;l<objects.Length;l++){
 				int rndmValue = Random.Range(0, 3);
 				
 

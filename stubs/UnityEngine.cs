@@ -247,7 +247,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class AndroidJavaObject { }
+	public class AndroidJavaObject : System.IDisposable
+	{
+		public void Dispose() { }
+	}
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{

@@ -333,18 +333,17 @@ public class GameTests
 	}
 
 	[Fact]
-	public void RandomObjsPutsEachObjectButTheLastOnALane()
+	public void RandomObjsPutsEachObjectOnALane()
 	{
 		Host.Run("load Game");
 		themeRObjects theme = Find("themeRObjects").GetComponent<themeRObjects>();
 		for (int i = 0; i < 4; i++) theme.objects[i].transform.localPosition = new Vector3(5, 2, i);
 		theme.randomObjs();
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 4; i++)
 		{
 			Vector3 p = theme.objects[i].transform.localPosition;
 			Assert.Contains(p.x, new[] { -11f, 0f, 11f });
 			Assert.Equal(new Vector3(p.x, 2, i), p);
 		}
-		Assert.Equal(new Vector3(5, 2, 3), theme.objects[3].transform.localPosition);
 	}
 }
