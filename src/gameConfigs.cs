@@ -180,7 +180,7 @@ public class gameConfigs : MonoBehaviour
 	}
 
 
-	void showAbMobAd()
+	void showAdMobAd()
 	{
 		// An interstitial shows only when at least LoadXML.AdmobTimer seconds have passed since
 		// the last AdMob show and the NoAds pref is not "true"; adshowenAt starts at -120, so with
@@ -342,7 +342,7 @@ public class gameConfigs : MonoBehaviour
 			Debug.Log( "unity Run Action****************"+actionn);
 			if (actionn == LoadXML.ACTION_Admob)
 			{
-				showAbMobAd();
+				showAdMobAd();
 			}
 			else if (actionn == LoadXML.ACTION_Chart)
 			{
