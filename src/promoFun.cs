@@ -20,7 +20,7 @@ public class promoFun : MonoBehaviour {
 	void Update () {
 	
 		if( Input.GetMouseButton( 0 ) ){
-			MovementControl(Input.mousePosition); 
+			MouseClick(Input.mousePosition); 
 		}
 
 
@@ -35,7 +35,7 @@ public class promoFun : MonoBehaviour {
 	}
 
 
-	private void MovementControl(Vector2 position){
+	private void MouseClick(Vector2 position){
 	if (promoClose.GetScreenRect().Contains(position) && LoadXML.promoImage!=null){
 		promoAd.gameObject.SetActive(false);
 		promoClose.gameObject.SetActive(false);
