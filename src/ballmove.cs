@@ -3,7 +3,7 @@ using UnityEngine;
 public class ballmove : MonoBehaviour
 {
 	private float ballspeed = 0.0f;
-	private bool positionactive;
+	private bool movingBack;
 	private float minvalue=0.05f;
 	private float maxvalue=0.15f;
 
@@ -15,7 +15,7 @@ public class ballmove : MonoBehaviour
 	void Update(){
 	transform.Rotate(0, 0, 200 * Time.deltaTime);
 
-	if(positionactive==false){
+	if(movingBack==false){
 		 transform.position=new Vector3(transform.position.x+ballspeed ,transform.position.y, transform.position.z);
 	}
 	else{
@@ -24,12 +24,12 @@ public class ballmove : MonoBehaviour
 	
 	if (transform.position.x < -10.0f)
 	{
-		positionactive = false;
+		movingBack = false;
 	}
 	
 	if (transform.position.x > 15.0f)
 	{
-		positionactive = true;
+		movingBack = true;
 	}
 	
 

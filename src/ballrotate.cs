@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ballrotate : MonoBehaviour {
 	private float ballspeed = 0.0f;
-	private bool positionactive;
+	private bool movingBack;
 	private float minvalue=0.08f;
 	private float maxvalue=0.12f;
 	
@@ -14,7 +14,7 @@ public class ballrotate : MonoBehaviour {
 	void Update(){
 		transform.Rotate(0, 0, 200 * Time.deltaTime);
 		
-		if(positionactive==false){
+		if(movingBack==false){
 			transform.position=new Vector3(transform.position.x, transform.position.y+ballspeed,transform.position.z);
 		}
 		else{
@@ -23,12 +23,12 @@ public class ballrotate : MonoBehaviour {
 		
 		if (transform.position.y <= -2.0f)
 		{
-			positionactive = false;
+			movingBack = false;
 		}
 		
 		if (transform.position.y > 8.0f)
 		{
-			positionactive = true;
+			movingBack = true;
 		}
 		
 		

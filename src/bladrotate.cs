@@ -4,7 +4,7 @@ public class bladrotate : MonoBehaviour {
 	
 	
 	private float ballspeed = 0.0f;
-	private bool positionactive;
+	private bool movingBack;
 	private float minvalue=0.1f;
 	private float maxvalue=0.8f;
 	
